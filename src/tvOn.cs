@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 public class tvOn : CameraMovement, ItemInteract
 {
     private bool turnedOn;
@@ -18,7 +19,7 @@ public class tvOn : CameraMovement, ItemInteract
         mainCamera.TweenMainCameraOut();
         gameValues.SetGameState(9);
         yield return new WaitForSeconds(3);
-
+        SceneManager.LoadScene("EndScreen");
 
     }
     /// <summary>
