@@ -78,14 +78,15 @@ namespace UnityEngine.AI
                 return;
             }
             Vector3 offset = destination - transform.position;
-            float step = Math.Min(speed * Time.deltaTime, offset.magnitude - stoppingDistance);
-            if (step > 0)
+            float distance = offset.magnitude;
+            float left = Math.Max(distance - speed * Time.deltaTime, Math.Min(distance, stoppingDistance));
+            if (left < distance)
             {
-                transform.position += offset.normalized * step;
+                transform.position = destination - offset.normalized * left;
                 velocity = offset.normalized * speed;
             }
-            remainingDistance = (destination - transform.position).magnitude;
-            if (remainingDistance <= stoppingDistance + 1e-4f)
+            remainingDistance = left;
+            if (left <= stoppingDistance)
             {
                 hasPath = false;
                 velocity = Vector3.zero;
