@@ -9,14 +9,20 @@ public class FixTrashcan : CameraMovement, ItemInteract
         mainCamera.TweenMainCameraOut();
 
     }
+    bool isFixed;
     /// <summary>
-    /// Each F press adds to the shared trash total; reaching exactly 7 zooms out and moves to state
-    /// 4.
+    /// The first F press adds to the shared trash total; reaching exactly 7 zooms out and moves to
+    /// state 4.
     /// </summary>
     public override void Interact()
     {
+        if (isFixed)
+        {
+            return;
+        }
+        isFixed = true;
         gameObject.transform.localPosition = new Vector3(0,0,0);
-        gameObject.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        gameObject.transform.localRotation = Quaternion.identity;
         gameValues.trashCount += 1;
         if (gameValues.trashCount == 7)
         {

@@ -10,7 +10,7 @@ public class PictureFrame : CameraMovement, ItemInteract
     {
         if (!noTurn)
         {
-            gameObject.transform.localRotation = new Quaternion(0, 0, 0, 0);
+            gameObject.transform.localRotation = Quaternion.identity;
             noTurn = true;
             if (music != null)
             {

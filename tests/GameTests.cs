@@ -137,6 +137,7 @@ public class GameTests
         Play(2);
         PressF("PictureFrame 1", "PictureFrame 1");
         Assert.Equal(1, Values.fixedPictures);
+        Assert.Equal(Quaternion.identity, GameObject.Find("PictureFrame 1").transform.localRotation);
         for (int i = 2; i <= 10; i++)
         {
             PressF("PictureFrame " + i);
@@ -150,13 +151,14 @@ public class GameTests
     public void StageThreeThrowsOutSevenPiecesOfTrash()
     {
         Play(3);
+        PressF("FixTrashcan", "FixTrashcan", "FixTrashcan", "FixTrashcan", "FixTrashcan", "FixTrashcan", "FixTrashcan");
+        Assert.Equal(3, Values.GetGameState());
         for (int i = 1; i <= 6; i++)
         {
             PressF("CrumbledPaper " + i);
         }
-        Run("wait 1.1");
         Assert.Equal(3, Values.GetGameState());
-        PressF("FixTrashcan");
+        Run("wait 1.1");
         Assert.Equal(4, Values.GetGameState());
     }
 
