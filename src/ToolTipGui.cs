@@ -9,7 +9,7 @@ public class ToolTipGui : MonoBehaviour
     GameObject toolTip;
 
     float toolTipYPos = 0f;
-    bool hidden;
+    bool shown;
 
     public float speed; 
 
@@ -26,7 +26,7 @@ public class ToolTipGui : MonoBehaviour
 
     public void ToggleGui(bool val)
     {
-        hidden = val;
+        shown = val;
     }
 
     public void UpdateGuiPos(){
@@ -46,8 +46,7 @@ public class ToolTipGui : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The flag selects ShowGui when true and HideGui when false.
-        if (hidden)
+        if (shown)
         {
             ShowGui();
         }
